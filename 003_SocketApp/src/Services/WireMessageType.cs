@@ -1,0 +1,25 @@
+using Windows.Networking;
+using Windows.Networking.Sockets;
+using SocketApp.Model;
+
+namespace SocketApp.Services
+{
+    /// <summary>
+    /// Possibles type of messages that are sent over the wire.
+    /// </summary>
+    public enum WireMessageType
+    {
+        /// <summary>
+        /// A chat message.
+        /// </summary>
+        ChatMessage,
+        /// <summary>
+        /// Joins the party.
+        /// </summary>
+        PlayerJoin,
+        /// <summary>
+        /// Remves the player.
+        /// </summary>
+        PlayerLeave
+    }
+}
