@@ -1,0 +1,21 @@
+// Stand-in for the Windows Runtime: Windows.Foundation's geometry structures.
+namespace Windows.Foundation
+{
+    public struct Size
+    {
+        public Size(double width, double height) { Width = width; Height = height; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+    }
+
+    public struct Rect
+    {
+        public Rect(double x, double y, double width, double height) { X = x; Y = y; Width = width; Height = height; }
+        public double X { get; set; }
+        public double Y { get; set; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+        public double Left { get { return X; } }
+        public double Top { get { return Y; } }
+    }
+}
