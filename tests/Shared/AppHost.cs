@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
 using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -41,6 +43,18 @@ public sealed class AppHost : IDisposable
             Assert.True(DateTime.UtcNow < deadline, "Timed out waiting for the app.");
             Thread.Sleep(20);
         }
+    }
+
+    /// <summary>The first element under root, in the page's tree, of type T that matches.</summary>
+    public static T Find<T>(object root, Func<T, bool> match) where T : class
+    {
+        var found = root as T;
+        if (found != null && match(found))
+            return found;
+        var children = root is Panel ? ((Panel)root).Children.Cast<object>()
+            : root is ContentControl ? new[] { ((ContentControl)root).Content }
+            : root is UserControl ? new object[] { ((UserControl)root).Content } : new object[0];
+        return children.Where(c => c != null).Select(c => Find(c, match)).FirstOrDefault(c => c != null);
     }
 
     public void Dispose()

@@ -1,5 +1,31 @@
 #pragma warning disable 1591
 
+    namespace DemoApp
+    {
+        public partial class App : global::Windows.UI.Xaml.Markup.IXamlMetadataProvider
+        {
+            private global::DemoApp.DemoApp_XamlTypeInfo.XamlTypeInfoProvider _provider;
+
+            public global::Windows.UI.Xaml.Markup.IXamlType GetXamlType(global::System.Type type)
+            {
+                if(_provider == null)
+                {
+                    _provider = new global::DemoApp.DemoApp_XamlTypeInfo.XamlTypeInfoProvider();
+                }
+                return _provider.GetXamlTypeByType(type);
+            }
+
+            public global::Windows.UI.Xaml.Markup.IXamlType GetXamlType(string fullName)
+            {
+                if(_provider == null)
+                {
+                    _provider = new global::DemoApp.DemoApp_XamlTypeInfo.XamlTypeInfoProvider();
+                }
+                return _provider.GetXamlTypeByName(fullName);
+            }
+        }
+    }
+
     namespace DemoApp.DemoApp_XamlTypeInfo
     {
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -230,6 +256,89 @@
             public virtual object CreateFromString(string input) { throw new global::System.NotImplementedException(); } 
         }
     
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Windows.UI.Xaml.Build.Tasks", "4.0.0.0")]
+        internal class XamlUserType : global::DemoApp.DemoApp_XamlTypeInfo.XamlSystemBaseType
+        {
+            global::DemoApp.DemoApp_XamlTypeInfo.XamlTypeInfoProvider _provider;
+            global::Windows.UI.Xaml.Markup.IXamlType _baseType;
+            global::System.Collections.Generic.Dictionary<string, string> _memberNames;
+
+            public XamlUserType(global::DemoApp.DemoApp_XamlTypeInfo.XamlTypeInfoProvider provider, string fullName, global::System.Type fullType, global::Windows.UI.Xaml.Markup.IXamlType baseType)
+                :base(fullName, fullType)
+            {
+                _provider = provider;
+                _baseType = baseType;
+            }
+
+            override public global::Windows.UI.Xaml.Markup.IXamlType BaseType { get { return _baseType; } }
+
+            override public global::Windows.UI.Xaml.Markup.IXamlMember GetMember(string name)
+            {
+                if (_memberNames == null)
+                    return null;
+                string longMemberName;
+                if (_memberNames.TryGetValue(name, out longMemberName))
+                    return _provider.GetMemberByLongName(longMemberName);
+                return null;
+            }
+
+            override public object ActivateInstance()
+            {
+                return Activator(); 
+            }
+
+            public global::DemoApp.DemoApp_XamlTypeInfo.Activator Activator { get; set; }
+
+            public void AddMemberName(string shortName)
+            {
+                if(_memberNames == null)
+                {
+                    _memberNames =  new global::System.Collections.Generic.Dictionary<string,string>();
+                }
+                _memberNames.Add(shortName, FullName + "." + shortName);
+            }
+        }
+
+        internal delegate object Activator();
+        internal delegate object Getter(object instance);
+        internal delegate void Setter(object instance, object value);
+
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Windows.UI.Xaml.Build.Tasks", "4.0.0.0")]
+        internal class XamlMember : global::Windows.UI.Xaml.Markup.IXamlMember
+        {
+            global::DemoApp.DemoApp_XamlTypeInfo.XamlTypeInfoProvider _provider;
+            string _name;
+            string _typeName;
+
+            public XamlMember(global::DemoApp.DemoApp_XamlTypeInfo.XamlTypeInfoProvider provider, string name, string typeName)
+            {
+                _name = name;
+                _typeName = typeName;
+                _provider = provider;
+            }
+
+            public string Name { get { return _name; } }
+
+            public global::DemoApp.DemoApp_XamlTypeInfo.Getter Getter { get; set; }
+            public object GetValue(object instance)
+            {
+                if (Getter != null)
+                    return Getter(instance);
+                else
+                    throw new global::System.InvalidOperationException("GetValue");
+            }
+
+            public global::DemoApp.DemoApp_XamlTypeInfo.Setter Setter { get; set; }
+            public void SetValue(object instance, object value)
+            {
+                if (Setter != null)
+                    Setter(instance, value);
+                else
+                    throw new global::System.InvalidOperationException("SetValue");
+            }
+        }
     }
 
 #pragma warning restore 1591
