@@ -105,6 +105,9 @@ namespace SocketApp.Services
                 connection.LocalPlayer = me;
                 connection.RemotePlayer = null;
                 _connection = connection;
+
+                if (this.ConnectionReceived != null)
+                    this.ConnectionReceived(this, new ConnectionReceivedEventArgs(connection.RemotePlayer, remoteHostName));
                 
                 this.SendPlayerJoinMessage();
                 this.ProcessIncomingMessages();

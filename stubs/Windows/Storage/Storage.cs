@@ -22,9 +22,9 @@ namespace Windows.Storage
         internal StorageFile(string path) { Path = path; }
 
         public string Path { get; private set; }
-        public string Name { get { return System.IO.Path.GetFileName(Path); } }
-        public string DisplayName { get { return System.IO.Path.GetFileNameWithoutExtension(Path); } }
-        public string FileType { get { return System.IO.Path.GetExtension(Path); } }
+        public string Name { get { return global::System.IO.Path.GetFileName(Path); } }
+        public string DisplayName { get { return global::System.IO.Path.GetFileNameWithoutExtension(Path); } }
+        public string FileType { get { return global::System.IO.Path.GetExtension(Path); } }
 
         /// <summary>ms-appx:/// names a file in the folder the app runs from.</summary>
         public static IAsyncOperation<StorageFile> GetFileFromApplicationUriAsync(Uri uri)
@@ -44,7 +44,7 @@ namespace Windows.Storage
         internal StorageFolder(string path) { Path = path; }
 
         public string Path { get; private set; }
-        public string Name { get { return System.IO.Path.GetFileName(Path); } }
+        public string Name { get { return global::System.IO.Path.GetFileName(Path); } }
 
         public IAsyncOperation<IReadOnlyList<IStorageItem>> GetItemsAsync()
         {
@@ -80,18 +80,18 @@ namespace Windows.Storage
         /// </summary>
         private string Place(string desiredName, CreationCollisionOption options, Func<string, bool> exists)
         {
-            var path = System.IO.Path.Combine(Path, desiredName);
+            var path = global::System.IO.Path.Combine(Path, desiredName);
             if (!exists(path))
                 return path;
             if (options == CreationCollisionOption.FailIfExists)
                 throw new IOException(desiredName + " already exists.");
             if (options != CreationCollisionOption.GenerateUniqueName)
                 return path;
-            var stem = System.IO.Path.GetFileNameWithoutExtension(desiredName);
-            var extension = System.IO.Path.GetExtension(desiredName);
+            var stem = global::System.IO.Path.GetFileNameWithoutExtension(desiredName);
+            var extension = global::System.IO.Path.GetExtension(desiredName);
             for (var n = 2; ; n++)
             {
-                path = System.IO.Path.Combine(Path, stem + " (" + n + ")" + extension);
+                path = global::System.IO.Path.Combine(Path, stem + " (" + n + ")" + extension);
                 if (!exists(path))
                     return path;
             }
@@ -116,7 +116,7 @@ namespace Windows.Storage
         internal static StorageFolder Under(string name)
         {
             var home = Environment.GetEnvironmentVariable("HOME") ?? Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
-            var path = System.IO.Path.Combine(home, name);
+            var path = global::System.IO.Path.Combine(home, name);
             Directory.CreateDirectory(path);
             return new StorageFolder(path);
         }

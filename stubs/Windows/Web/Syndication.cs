@@ -30,7 +30,7 @@ namespace Windows.Web.Syndication
 
     public sealed class SyndicationFeed
     {
-        internal SyndicationFeed(System.ServiceModel.Syndication.SyndicationFeed feed)
+        internal SyndicationFeed(global::System.ServiceModel.Syndication.SyndicationFeed feed)
         {
             Title = new SyndicationText(feed.Title == null ? "" : feed.Title.Text);
         }
@@ -70,7 +70,7 @@ namespace Windows.Web.Syndication
                 }
                 body.Position = 0;
                 using (var reader = XmlReader.Create(body))
-                    return new SyndicationFeed(System.ServiceModel.Syndication.SyndicationFeed.Load(reader));
+                    return new SyndicationFeed(global::System.ServiceModel.Syndication.SyndicationFeed.Load(reader));
             }
         }
     }

@@ -114,7 +114,7 @@ namespace Windows.UI.Xaml
                 converted = Enum.Parse(type, value);
             else if (type == typeof(Thickness))
             {
-                var parts = value.Split(',').Select(p => double.Parse(p, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                var parts = value.Split(',').Select(p => double.Parse(p, global::System.Globalization.CultureInfo.InvariantCulture)).ToArray();
                 converted = parts.Length == 1
                     ? new Thickness(parts[0], parts[0], parts[0], parts[0])
                     : parts.Length == 2 ? new Thickness(parts[0], parts[1], parts[0], parts[1]) : new Thickness(parts[0], parts[1], parts[2], parts[3]);
@@ -144,7 +144,7 @@ namespace Windows.UI.Xaml
         public static string PathOf(Uri uri)
         {
             var relative = Uri.UnescapeDataString(uri.AbsolutePath).TrimStart('/');
-            return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, relative);
+            return global::System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, relative);
         }
     }
 }

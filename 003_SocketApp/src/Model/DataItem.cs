@@ -1,0 +1,9 @@
+namespace SocketApp.Model
+{
+    /// <summary>
+    /// The item an IDataService hands to its callback.
+    /// </summary>
+    public class DataItem
+    {
+    }
+}
