@@ -1,14 +1,11 @@
-using Windows.ApplicationModel.Background;
 using Windows.ApplicationModel.Search;
 using PhotoBrowser.ViewModel;
 using GalaSoft.MvvmLight.Threading;
 using PhotoBrowser.Common;
 using Windows.ApplicationModel;
 using Windows.ApplicationModel.Activation;
-using Windows.Foundation.Collections;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
-using Windows.Globalization;
 using Windows.Storage.Search;
 using PhotoBrowser.Services;
 using PhotoBrowser.Model;

@@ -1,13 +1,10 @@
 using System;
 using System.Runtime.InteropServices.WindowsRuntime;
 using Windows.Foundation;
-using Windows.Foundation.Collections;
 using Windows.Storage;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
-using Windows.UI.Xaml.Controls.Primitives;
 using Windows.UI.Xaml.Data;
-using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Navigation;
 using PhotoBrowser.Common;
@@ -23,6 +20,10 @@ namespace PhotoBrowser
     {
         private SearchViewModel _vm;
 
+        /// <summary>
+        /// The page markup creates this page through this parameterless constructor, so it has to
+        /// stay public and take no arguments.
+        /// </summary>
         public SearchResultsPage()
         {
             this.InitializeComponent();

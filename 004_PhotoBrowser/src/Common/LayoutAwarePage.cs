@@ -1,13 +1,10 @@
-using Windows.ApplicationModel.Resources;
 using Windows.Foundation;
 using Windows.Storage;
 using Windows.System;
 using Windows.UI.Core;
 using Windows.UI.ViewManagement;
 using Windows.UI.Xaml;
-using Windows.UI.Xaml.Automation;
 using Windows.UI.Xaml.Controls;
-using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Navigation;
 
 // The Basic Page item template is documented at http://go.microsoft.com/fwlink/?LinkId=234237
@@ -17,8 +14,18 @@ namespace PhotoBrowser.Common
     /// <summary>
     /// Implementation of Page that maps the application view state to a visual state.
     /// </summary>
-    public class LayoutAwarePage : Page
+    public partial class LayoutAwarePage : Page
     {
+        /// <summary>
+        /// Keeps the visual state in step with the view state: once the page is loaded, and on
+        /// every change of the window's size.
+        /// </summary>
+        public LayoutAwarePage()
+        {
+            this.Loaded += LayoutAwarePage_Loaded;
+            Window.Current.SizeChanged += WindowSizeChanged;
+        }
+
         /// <summary>
         /// Updates the visual state of the page once it has been loaded.
         /// </summary>

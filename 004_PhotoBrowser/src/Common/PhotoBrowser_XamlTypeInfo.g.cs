@@ -389,6 +389,42 @@ namespace PhotoBrowser.PhotoBrowser_XamlTypeInfo
         }
     }
 
+    [GeneratedCodeAttribute( "Microsoft.Windows.UI.Xaml.Build.Tasks","4.0.0.0")]
+    [DebuggerNonUserCode]
+    internal class XamlMember : IXamlMember
+    {
+        XamlTypeInfoProvider _provider;
+        string _name;
+        string _typeName;
+
+        public XamlMember(XamlTypeInfoProvider provider, string name, string typeName)
+        {
+            _name = name;
+            _typeName = typeName;
+            _provider = provider;
+        }
+
+        public string Name { get { return _name; } }
+
+        public Getter Getter { get; set; }
+        public object GetValue(object instance)
+        {
+            if (Getter != null)
+                return Getter(instance);
+            else
+                throw new InvalidOperationException("GetValue");
+        }
+
+        public Setter Setter { get; set; }
+        public void SetValue(object instance, object value)
+        {
+            if (Setter != null)
+                Setter(instance, value);
+            else
+                throw new InvalidOperationException("SetValue");
+        }
+    }
+
     delegate object Activator();
     delegate void AddToCollection(object instance, object item);
     delegate void AddToDictionary(object instance, object key, object item);

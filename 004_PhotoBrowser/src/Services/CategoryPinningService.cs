@@ -2,7 +2,6 @@ using PhotoBrowser.Model;
 using System;
 using System.Linq;
 using Windows.Foundation;
-using Windows.Foundation.Collections;
 using Windows.UI.StartScreen;
 
 namespace PhotoBrowser.Services

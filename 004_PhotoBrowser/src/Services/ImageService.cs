@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Windows.Storage;
-using Windows.Storage.BulkAccess;
 using Windows.Storage.Streams;
 
 namespace PhotoBrowser.Services

@@ -7,7 +7,6 @@ using GalaSoft.MvvmLight.Command;
 using PhotoBrowser.Model;
 using PhotoBrowser.Services;
 using Windows.ApplicationModel.DataTransfer;
-using Windows.Graphics.Imaging;
 using Windows.Storage.Streams;
 using Windows.UI.StartScreen;
 
