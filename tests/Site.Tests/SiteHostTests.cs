@@ -22,7 +22,7 @@ public sealed class SiteHost : IDisposable
         while (!File.Exists(Path.Combine(root, "005_Site", "host", "serve")))
             root = Path.GetDirectoryName(root.TrimEnd('/'));
         _serve = Process.Start(new ProcessStartInfo("bash", Path.Combine(root, "005_Site", "host", "serve")) { UseShellExecute = false });
-        Client = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:8085/"), Timeout = TimeSpan.FromSeconds(60) };
+        Client = new HttpClient(new HttpClientHandler { UseProxy = false }) { BaseAddress = new Uri("http://127.0.0.1:8085/"), Timeout = TimeSpan.FromSeconds(60) };
         var deadline = DateTime.UtcNow.AddSeconds(60);
         while (true)
         {

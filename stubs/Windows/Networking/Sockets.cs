@@ -47,11 +47,9 @@ namespace Windows.Networking.Sockets
         internal StreamSocketInformation(IPEndPoint remote)
         {
             RemoteHostName = new HostName(remote.Address.ToString());
-            RemotePort = remote.Port.ToString();
         }
 
         public HostName RemoteHostName { get; private set; }
-        public string RemotePort { get; private set; }
     }
 
     public sealed class StreamSocket : IDisposable

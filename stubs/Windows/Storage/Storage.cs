@@ -24,7 +24,6 @@ namespace Windows.Storage
         public string Path { get; private set; }
         public string Name { get { return global::System.IO.Path.GetFileName(Path); } }
         public string DisplayName { get { return global::System.IO.Path.GetFileNameWithoutExtension(Path); } }
-        public string FileType { get { return global::System.IO.Path.GetExtension(Path); } }
 
         /// <summary>ms-appx:/// names a file in the folder the app runs from.</summary>
         public static IAsyncOperation<StorageFile> GetFileFromApplicationUriAsync(Uri uri)

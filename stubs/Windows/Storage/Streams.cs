@@ -120,8 +120,6 @@ namespace Windows.Storage.Streams
             _stream = (ByteStream)outputStream;
         }
 
-        public uint UnstoredBufferLength { get { return (uint)_buffer.Length; } }
-
         public void WriteInt32(int value)
         {
             _buffer.Write(new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value }, 0, 4);

@@ -19,14 +19,10 @@ namespace Windows.UI.StartScreen
         public SecondaryTile(string tileId, string shortName, string displayName, string arguments, TileOptions tileOptions, Uri logoReference, Uri wideLogoReference)
         {
             TileId = tileId;
-            ShortName = shortName;
-            DisplayName = displayName;
             Arguments = arguments;
         }
 
         public string TileId { get; private set; }
-        public string ShortName { get; private set; }
-        public string DisplayName { get; private set; }
         public string Arguments { get; private set; }
         public ForegroundText ForegroundText { get; set; }
 

@@ -23,7 +23,6 @@ namespace Windows.UI.Xaml
 
     public class RoutedEventArgs : EventArgs
     {
-        public object OriginalSource { get; internal set; }
     }
 
     public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
@@ -90,7 +89,7 @@ namespace Windows.UI.Xaml
             if (_loaded) return;
             _loaded = true;
             if (Loaded != null)
-                Loaded(this, new RoutedEventArgs { OriginalSource = this });
+                Loaded(this, new RoutedEventArgs());
         }
 
         internal override void LeaveWindow() { _loaded = false; }

@@ -93,8 +93,6 @@ namespace Windows.UI.Xaml
         {
             if (parent is Panel)
                 ((Panel)parent).Children.Add((UIElement)child);
-            else if (parent is ItemsControl)
-                ((ItemsControl)parent).Items.Add(child);
             else if (parent is ContentControl)
                 ((ContentControl)parent).Content = child;
             else if (parent is UserControl)

@@ -58,7 +58,7 @@ namespace Windows.UI.Xaml.Controls
         public void RaiseClick()
         {
             if (Click != null)
-                Click(this, new RoutedEventArgs { OriginalSource = this });
+                Click(this, new RoutedEventArgs());
             if (Command != null && Command.CanExecute(null))
                 Command.Execute(null);
         }

@@ -36,8 +36,6 @@ namespace Windows.UI.Xaml.Controls
 
         public bool CanGoBack { get { return _backStack.Count > 0; } }
 
-        public int BackStackDepth { get { return _backStack.Count; } }
-
         public bool Navigate(Type sourcePageType)
         {
             return Navigate(sourcePageType, null);
@@ -46,7 +44,7 @@ namespace Windows.UI.Xaml.Controls
         public bool Navigate(Type sourcePageType, object parameter)
         {
             var leaving = Content as Page;
-            if (!Show(sourcePageType, parameter, NavigationMode.New))
+            if (!Show(sourcePageType, parameter))
                 return false;
             if (leaving != null)
                 _backStack.Push(new KeyValuePair<Type, object>(leaving.GetType(), _parameter));
@@ -59,17 +57,17 @@ namespace Windows.UI.Xaml.Controls
             if (!CanGoBack)
                 throw new InvalidOperationException("There is no page to go back to.");
             var entry = _backStack.Pop();
-            Show(entry.Key, entry.Value, NavigationMode.Back);
+            Show(entry.Key, entry.Value);
             _parameter = entry.Value;
         }
 
-        private bool Show(Type sourcePageType, object parameter, NavigationMode mode)
+        private bool Show(Type sourcePageType, object parameter)
         {
             var page = Activator.CreateInstance(sourcePageType) as Page;
             if (page == null)
                 return false;
             page.Frame = this;
-            var args = new NavigationEventArgs(page, parameter, mode, sourcePageType);
+            var args = new NavigationEventArgs(parameter);
             var leaving = Content as Page;
             if (leaving != null)
             {
@@ -101,21 +99,10 @@ namespace Windows.UI.Xaml.Controls
 
 namespace Windows.UI.Xaml.Navigation
 {
-    public enum NavigationMode { New = 0, Back = 1, Forward = 2, Refresh = 3 }
-
     public sealed class NavigationEventArgs
     {
-        internal NavigationEventArgs(object content, object parameter, NavigationMode navigationMode, Type sourcePageType)
-        {
-            Content = content;
-            Parameter = parameter;
-            NavigationMode = navigationMode;
-            SourcePageType = sourcePageType;
-        }
+        internal NavigationEventArgs(object parameter) { Parameter = parameter; }
 
-        public object Content { get; private set; }
         public object Parameter { get; private set; }
-        public NavigationMode NavigationMode { get; private set; }
-        public Type SourcePageType { get; private set; }
     }
 }

@@ -1,6 +1,4 @@
 // Stand-in for the Windows Runtime: lists and templates as property holders; nothing is drawn.
-using System.Collections.Generic;
-
 namespace Windows.UI.Xaml
 {
     public class DataTemplate : DependencyObject { }
@@ -23,8 +21,6 @@ namespace Windows.UI.Xaml.Controls
 
     public class ItemsControl : Control
     {
-        private readonly List<object> _items = new List<object>();
-        public IList<object> Items { get { return _items; } }
         public object ItemsSource { get; set; }
         public DataTemplate ItemTemplate { get; set; }
         public DataTemplateSelector ItemTemplateSelector { get; set; }
@@ -40,7 +36,6 @@ namespace Windows.UI.Xaml.Controls
 
     public class ListViewBase : ItemsControl
     {
-        public object SelectedItem { get; set; }
         public bool IsItemClickEnabled { get; set; }
 
         public event ItemClickEventHandler ItemClick;
@@ -49,7 +44,7 @@ namespace Windows.UI.Xaml.Controls
         public void RaiseItemClick(object item)
         {
             if (IsItemClickEnabled && ItemClick != null)
-                ItemClick(this, new ItemClickEventArgs(item) { OriginalSource = this });
+                ItemClick(this, new ItemClickEventArgs(item));
         }
     }
 
