@@ -31,9 +31,7 @@ namespace Windows.UI.Xaml
     {
         public static readonly object UnsetValue = new object();
 
-        internal DependencyProperty(string name) { Name = name; }
-
-        internal string Name { get; private set; }
+        internal DependencyProperty() { }
     }
 
     public class DependencyObject

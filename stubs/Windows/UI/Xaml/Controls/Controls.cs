@@ -10,13 +10,7 @@ namespace Windows.UI.Xaml.Controls
 
     public class ContentControl : Control
     {
-        private object _content;
-
-        public object Content
-        {
-            get { return _content; }
-            set { _content = value; }
-        }
+        public object Content { get; set; }
     }
 
     public class UserControl : Control

@@ -26,8 +26,8 @@ namespace Windows.UI.Xaml.Controls
 
     public class Canvas : Panel
     {
-        private static readonly DependencyProperty LeftProperty = new DependencyProperty("Left");
-        private static readonly DependencyProperty TopProperty = new DependencyProperty("Top");
+        private static readonly DependencyProperty LeftProperty = new DependencyProperty();
+        private static readonly DependencyProperty TopProperty = new DependencyProperty();
 
         public static void SetLeft(UIElement element, double length) { element.SetValue(LeftProperty, length); }
 
