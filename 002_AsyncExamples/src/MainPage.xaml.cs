@@ -219,10 +219,14 @@ namespace AsyncExamples
             client.GetAsync(uri, cancelToken).ContinueWith(
                 (t) =>
                 {
-                    // A cancelled request leaves the antecedent in the Canceled state, so this
-                    // check must come before t.Result, which would throw.
+                    // The request is over, so the client can go.
+                    client.Dispose();
+                    // A cancelled or failed request leaves the antecedent in the Canceled or Faulted
+                    // state, so these checks must come before t.Result, which would throw.
                     if (t.IsCanceled)
                         Debug.WriteLine("Download was cancelled");
+                    else if (t.IsFaulted)
+                        Debug.WriteLine("Download failed: " + t.Exception.GetBaseException().Message);
                     else
                         t.Result.Content.ReadAsStringAsync().ContinueWith(
                             (t2) =>
@@ -252,8 +256,10 @@ namespace AsyncExamples
             {
                 if (t.IsCanceled)
                     Debug.WriteLine("Feed retrieval was cancelled");
+                else if (t.IsFaulted)
+                    Debug.WriteLine("Feed retrieval failed: " + t.Exception.GetBaseException().Message);
                 else
-                    Debug.WriteLine(t.Result.Title);
+                    Debug.WriteLine(t.Result.Title.Text);
             });
         }
 

@@ -64,7 +64,7 @@ public class MainPageTests : IDisposable
     }
 
     [Fact]
-    public void DocumentsLibraryListsItsTextAndWordFilesNewestFirst()
+    public void EachLibraryListsItsOwnTextAndWordFilesNewestFirst()
     {
         WriteFile("Documents/old.txt", new DateTime(2020, 1, 1));
         WriteFile("Documents/Sub/newest.docx", new DateTime(2022, 1, 1));
@@ -76,6 +76,12 @@ public class MainPageTests : IDisposable
         AppHost.WaitFor(() => ViewModel.ChildItems.Count > 0);
         Assert.Equal(new[] { "newest.docx", "middle.satxt", "old.txt" }, AppHost.OnUI(() => ViewModel.ChildItems.Select(i => i.Name).ToArray()));
         Assert.True(AppHost.OnUI(() => ViewModel.ChildItems.All(i => i is StorageFile)));
+
+        WriteFile("Music/lyrics.txt", new DateTime(2020, 1, 1));
+        Click("Music Library");
+
+        AppHost.WaitFor(() => ViewModel.ChildItems.Count == 1);
+        Assert.Equal("lyrics.txt", AppHost.OnUI(() => ViewModel.ChildItems[0].Name));
     }
 
     [Fact]

@@ -167,6 +167,21 @@ public class PhotoBrowserTests : IDisposable
         Assert.Contains("Toast ToastText01: All photos in Trains were deleted.", _screen.ToString());
         Assert.DoesNotContain(browser.AllCategories, c => c.Category == "Trains");
         Assert.Empty(Names(Search(() => Application.Current.ActivateForSearch("Union Bridge"))));
+
+        // The pin button stays enabled with no category left: clicking it pins nothing.
+        var errors = new StringWriter();
+        var console = Console.Error;
+        Console.SetError(errors);
+        try
+        {
+            AppHost.OnUI(() => { browser.PinCategoryCommand.Execute(null); return true; });
+            AppHost.OnUI(() => true);
+        }
+        finally
+        {
+            Console.SetError(console);
+        }
+        Assert.Equal("", errors.ToString());
     }
 
     [Fact]

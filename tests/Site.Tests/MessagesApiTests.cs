@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
@@ -18,6 +19,8 @@ public class MessagesApiTests : IDisposable
 
     public MessagesApiTests()
     {
+        // A server whose culture puts the day before the month.
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("en-GB");
         var config = new HttpConfiguration();
         WebApiConfig.Register(config);
         _server = new HttpServer(config);
@@ -54,6 +57,7 @@ public class MessagesApiTests : IDisposable
         Assert.Equal(new[] { 1, 2, 3, 4 }, messages.Select(m => m.Id));
         Assert.Equal(new[] { "Pilot", "Pilot", "Pilot", "CapAvatar" }, messages.Select(m => m.From));
         Assert.Equal("Tell them they're idiots!", messages[3].Text);
+        Assert.Equal(new DateTime(2012, 6, 1, 14, 57, 0), messages[0].Timestamp);
     }
 
     [Fact]

@@ -21,7 +21,10 @@ public sealed class SiteHost : IDisposable
         var root = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "005_Site", "host", "serve")))
             root = Path.GetDirectoryName(root.TrimEnd('/'));
-        _serve = Process.Start(new ProcessStartInfo("bash", Path.Combine(root, "005_Site", "host", "serve")) { UseShellExecute = false });
+        var serve = new ProcessStartInfo("bash", Path.Combine(root, "005_Site", "host", "serve")) { UseShellExecute = false };
+        // A server whose culture puts the day before the month.
+        serve.EnvironmentVariables["LANG"] = "en_GB.UTF-8";
+        _serve = Process.Start(serve);
         Client = new HttpClient(new HttpClientHandler { UseProxy = false }) { BaseAddress = new Uri("http://127.0.0.1:8085/"), Timeout = TimeSpan.FromSeconds(60) };
         var deadline = DateTime.UtcNow.AddSeconds(60);
         while (true)
@@ -69,5 +72,7 @@ public class SiteHostTests : IClassFixture<SiteHost>
         Assert.Equal(4, json.Split(new[] { "\"Id\":" }, StringSplitOptions.None).Length - 1);
         Assert.Contains("\"Text\":\"It's over 9000!!\"", json);
         Assert.DoesNotContain("Pilot", json);
+        var firstTimestamp = (long)(new DateTime(2012, 6, 1, 14, 57, 0).ToUniversalTime() - new DateTime(1970, 1, 1)).TotalMilliseconds;
+        Assert.Contains("\"Timestamp\":\"\\/Date(" + firstTimestamp, json);
     }
 }

@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Text;
 using SocketApp;
+using SocketApp.Services;
 using SocketApp.ViewModel;
 using Windows.Networking.Connectivity;
 using Windows.UI.Xaml;
@@ -47,10 +51,11 @@ public sealed class ChatFixture : IDisposable
         AppHost.OnUI(() => { Listener.ListenCommand.Execute(null); return true; });
     }
 
-    public void Connect()
+    /// <summary>Connects the Connector once, or a new one again when the listener has had other peers.</summary>
+    public void Connect(bool again = false)
     {
         Listen();
-        if (Connector != null) return;
+        if (Connector != null && !again) return;
         Connector = AppHost.OnUI(() => new MainViewModel());
         ConnectorStatuses = Record(Connector);
         AppHost.OnUI(() =>
@@ -111,6 +116,48 @@ public class ChatTests : IClassFixture<ChatFixture>
 
         AppHost.WaitFor(() => _peers.Listener.ChatMessages.Any(m => m.Message == "Hello from the connector" && m.Player.Name == "Peer"));
         AppHost.WaitFor(() => _peers.Connector.ChatMessages.Any(m => m.Message == "Hello from the listener" && m.Player.Name == Environment.UserName));
+    }
+
+    [Fact]
+    public void TheListenerShowsEachFrameOfAPeerAndEndsTheChatWhenThePeerClosesOrLeaves()
+    {
+        _peers.Listen();
+
+        using (var stranger = new TcpClient("localhost", 5150))
+        {
+            // Three frames in one write.
+            Send(stranger, Frame(WireMessageType.PlayerJoin, "Stranger").Concat(Frame(WireMessageType.ChatMessage, "one")).Concat(Frame(WireMessageType.ChatMessage, "two")));
+            AppHost.WaitFor(() => _peers.Listener.ChatMessages.Count(m => m.Player.Name == "Stranger") == 2);
+        }
+        AppHost.WaitFor(() => _peers.ListenerStatuses.Contains("Just exited: Stranger"));
+
+        using (var leaver = new TcpClient("localhost", 5150))
+        {
+            Send(leaver, Frame(WireMessageType.PlayerJoin, "Leaver").Concat(Frame(WireMessageType.PlayerLeave)));
+            AppHost.WaitFor(() => _peers.ListenerStatuses.Contains("Just exited: Leaver"));
+            // The listener closes its side too: the leaver reads the listener's join, then the end.
+            var stream = leaver.GetStream();
+            stream.ReadTimeout = 20000;
+            while (stream.Read(new byte[64], 0, 64) > 0) { }
+        }
+
+        _peers.Connect(again: true);
+    }
+
+    /// <summary>A frame as the app writes it: a big-endian Int32 type, then a length-prefixed UTF-8 text.</summary>
+    private static IEnumerable<byte> Frame(WireMessageType type, string text = null)
+    {
+        var frame = BitConverter.GetBytes(IPAddress.HostToNetworkOrder((int)type));
+        if (text == null)
+            return frame;
+        var utf8 = Encoding.UTF8.GetBytes(text);
+        return frame.Concat(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(utf8.Length))).Concat(utf8);
+    }
+
+    private static void Send(TcpClient peer, IEnumerable<byte> frames)
+    {
+        var bytes = frames.ToArray();
+        peer.GetStream().Write(bytes, 0, bytes.Length);
     }
 
     private static void Post(MainViewModel peer, string text)

@@ -42,7 +42,7 @@ namespace DemoApp.ViewModel
 
         #region Load Methods
 
-        // query the documents library using a QueryOption instance.
+        // query the current folder using a QueryOption instance.
         // The StorageItemQueryResult instance caches the query and reuses the same
         // results without making another trip to disk when multiple calls to GetItemsAsync
         // are made. This is preferred for calls like DataTemplateSelector which can get called
@@ -56,7 +56,7 @@ namespace DemoApp.ViewModel
             QueryOptions queryOption = new QueryOptions(searchCriteria, fileTypeFilter);
 
             StorageItemQueryResult queryResult =
-                KnownFolders.DocumentsLibrary.CreateItemQueryWithOptions(queryOption);
+                CurrentFolder.CreateItemQueryWithOptions(queryOption);
 
             IReadOnlyList<IStorageItem> items = await queryResult.GetItemsAsync();
 

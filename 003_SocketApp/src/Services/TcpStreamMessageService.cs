@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Threading.Tasks;
 using Windows.Networking;
 using Windows.Networking.Connectivity;
@@ -58,9 +59,20 @@ namespace SocketApp.Services
             connection.Socket = new StreamSocket();
             connection.LocalPlayer = me;
             connection.RemotePlayer = null;
-            await connection.Socket.ConnectAsync(hostName, PortOrService);
+            try
+            {
+                await connection.Socket.ConnectAsync(hostName, PortOrService);
+            }
+            catch (Exception ex)
+            {
+                // An unreachable host leaves this side as it was.
+                Debug.WriteLine(ex.Message);
+                connection.Socket.Dispose();
+                return;
+            }
             connection.Reader = new DataReader(connection.Socket.InputStream);
             connection.Writer = new DataWriter(connection.Socket.OutputStream);
+            CloseConnection();
             _connection = connection;
             this.ProcessIncomingMessages();
             this.SendPlayerJoinMessage();
@@ -85,9 +97,10 @@ namespace SocketApp.Services
             }
         }
 
-        public void Disconnect()
+        public async void Disconnect()
         {
-            SendPlayerLeaveMessage();
+            // The leave message is stored before the writer is disposed.
+            await SendPlayerLeaveMessage();
             CloseConnection();
 
         }
@@ -104,6 +117,8 @@ namespace SocketApp.Services
                 connection.Writer = new DataWriter(connection.Socket.OutputStream);
                 connection.LocalPlayer = me;
                 connection.RemotePlayer = null;
+                // A new peer replaces the previous one, whose connection is closed.
+                CloseConnection();
                 _connection = connection;
 
                 if (this.ConnectionReceived != null)
@@ -117,48 +132,71 @@ namespace SocketApp.Services
 
         private void ProcessIncomingMessages()
         {
+            // The loop keeps to the connection it started with, though _connection may change.
+            var connection = _connection;
             var task = Task.Factory.StartNew(async () =>
             {
-                _connection.Reader.InputStreamOptions = InputStreamOptions.Partial;
+                connection.Reader.InputStreamOptions = InputStreamOptions.Partial;
                 while (true)
                 {
-                    uint bytesRead = await _connection.Reader.LoadAsync(MaxMessageSize);
-                    WireMessageType messageType = (WireMessageType)_connection.Reader.ReadInt32();
+                    // Loads only what the next field lacks, so frames that arrive in one read are
+                    // each handled at once.
+                    if (!await EnsureLoadedAsync(connection.Reader, sizeof(int)))
+                    {
+                        // The peer closed the connection without a leave message.
+                        if (_connection == connection && this.PlayerExited != null)
+                            this.PlayerExited(this, new PlayerExitedEventArgs(connection.RemotePlayer));
+                        return;
+                    }
+                    WireMessageType messageType = (WireMessageType)connection.Reader.ReadInt32();
                     switch (messageType)
                     {
                         case WireMessageType.PlayerLeave:
                             if (this.PlayerExited != null)
-                                this.PlayerExited(this, new PlayerExitedEventArgs(_connection.RemotePlayer));    
-                            break;
+                                this.PlayerExited(this, new PlayerExitedEventArgs(connection.RemotePlayer));    
+                            return;
 
                         case WireMessageType.PlayerJoin:
+                            if (!await EnsureLoadedAsync(connection.Reader, sizeof(int)))
+                                return;
+                            int strLen = connection.Reader.ReadInt32();
+                            if (strLen < 0 || !await EnsureLoadedAsync(connection.Reader, (uint)strLen))
+                                return;
+                            var playerName = connection.Reader.ReadString((uint)strLen);
+                            var player = new Player() { Name = playerName };
+                            connection.RemotePlayer = player;
                             if (this.PlayerJoined != null)
-                            {
-                                if (!await EnsureLoadedAsync(_connection.Reader, sizeof(int)))
-                                    return;
-                                int strLen = _connection.Reader.ReadInt32();
-                                if (strLen < 0 || !await EnsureLoadedAsync(_connection.Reader, (uint)strLen))
-                                    return;
-                                var playerName = _connection.Reader.ReadString((uint)strLen);
-                                var player = new Player() { Name = playerName };
-                                _connection.RemotePlayer = player;
                                 this.PlayerJoined(this, new PlayerJoinedEventArgs(player));
-                            }    
                             break;
 
                         case WireMessageType.ChatMessage:
-                            if (!await EnsureLoadedAsync(_connection.Reader, sizeof(int)))
+                            if (!await EnsureLoadedAsync(connection.Reader, sizeof(int)))
                                 return;
-                            int len = _connection.Reader.ReadInt32();
-                            if (len < 0 || !await EnsureLoadedAsync(_connection.Reader, (uint)len))
+                            int len = connection.Reader.ReadInt32();
+                            if (len < 0 || !await EnsureLoadedAsync(connection.Reader, (uint)len))
                                 return;
-                            var message = _connection.Reader.ReadString((uint)len);
-                            var chatMessage = new ChatMessage() { Message = message, Player = _connection.RemotePlayer };
+                            var message = connection.Reader.ReadString((uint)len);
+                            var chatMessage = new ChatMessage() { Message = message, Player = connection.RemotePlayer };
                             if (this.ChatMessageReceived != null)
                                 this.ChatMessageReceived(this, new ChatMessageReceivedEventArgs(chatMessage));
                             break;
                     }
                 }
+            });
+            // However the loop ends (the peer left or closed, or a read failed), this side closes
+            // the connection too, unless it has closed or replaced it already.
+            task.Unwrap().ContinueWith(t =>
+            {
+                if (_connection != connection)
+                    return;
+                if (t.IsFaulted)
+                {
+                    // A failed read ends the chat with this peer, as a closed connection does.
+                    Debug.WriteLine(t.Exception.GetBaseException().Message);
+                    if (this.PlayerExited != null)
+                        this.PlayerExited(this, new PlayerExitedEventArgs(connection.RemotePlayer));
+                }
+                CloseConnection();
             });
         }
 
@@ -188,7 +226,7 @@ namespace SocketApp.Services
             }
         }
 
-        private async void SendPlayerLeaveMessage()
+        private async Task SendPlayerLeaveMessage()
         {
             if (_connection != null && _connection.Writer != null)
             {
@@ -199,7 +237,7 @@ namespace SocketApp.Services
 
         public async void SendChatMessage(ChatMessage message)
         {
-            if (_connection.Writer != null)
+            if (_connection != null && _connection.Writer != null)
             {
                 _connection.Writer.WriteInt32((int)WireMessageType.ChatMessage);
                 _connection.Writer.WriteInt32((int)_connection.Writer.MeasureString(message.Message));

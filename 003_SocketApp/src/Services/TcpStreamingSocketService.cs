@@ -34,8 +34,10 @@ namespace SocketApp.Services
         {
             HostName hostname = new HostName(address);
 
-            // Replaces any previous socket without disposing it; only the latest one is used for
+            // Replaces any previous socket, which is disposed; only the latest one is used for
             // sending.
+            if (_socket != null)
+                _socket.Dispose();
             _socket = new StreamSocket();
             await _socket.ConnectAsync(hostname, PortOrService);
 
@@ -69,8 +71,10 @@ namespace SocketApp.Services
 
         private void OnConnectionReceived(StreamSocketListener sender, StreamSocketListenerConnectionReceivedEventArgs args)
         {
-            // Each accepted connection overwrites the current socket, so later sends go to the
-            // most recent peer.
+            // Each accepted connection replaces the current socket, which is disposed, so later
+            // sends go to the most recent peer.
+            if (_socket != null)
+                _socket.Dispose();
             _socket = args.Socket;
 
             Debug.WriteLine("Connection received from " + _socket.Information.RemoteHostName.DisplayName + ":"

@@ -1,8 +1,10 @@
 using SocketApp.Model;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices.WindowsRuntime;
+using System.Threading.Tasks;
 using Windows.Foundation;
 using Windows.Networking;
 using Windows.Networking.Connectivity;
@@ -36,22 +38,24 @@ namespace SocketApp.Services
             public Player RemotePlayer { get; set; }
             public DataWriter Writer { get; set; }
             public DatagramSocket Socket { get; set; }
+            public bool Connecting { get; set; }
         }
 
         /// <summary>
         /// Binds the local port, connects to the remote host, then announces the local player.
-        /// Steps are started without awaiting, so they can overlap.
+        /// The connect starts once the bind is done; the rest is started without awaiting.
         /// </summary>
         public async void Connect(Player me, string remoteHostName)
         {
+            CloseConnection();
             _connection = new PlayerConnection();
             _connection.LocalPlayer = me;
-            BindLocalSocket();
+            await BindLocalSocket();
             ConnectToRemoteSocket(new HostName(remoteHostName), PortOrService);
             SendPlayerJoinMessage();
         }
         
-        private async void BindLocalSocket()
+        private async Task BindLocalSocket()
         {
             _connection.Socket = new DatagramSocket();
             _connection.Socket.MessageReceived += OnSocketMessageReceived;
@@ -60,7 +64,20 @@ namespace SocketApp.Services
 
         private async void ConnectToRemoteSocket(HostName hostName, string portOrService)
         {
-            await _connection.Socket.ConnectAsync(hostName, portOrService);
+            // Set before the await, so a datagram that arrives meanwhile starts no second connect.
+            _connection.Connecting = true;
+            try
+            {
+                await _connection.Socket.ConnectAsync(hostName, portOrService);
+            }
+            catch (Exception ex)
+            {
+                // An unknown host leaves the socket unconnected; a peer's datagram can still
+                // connect it back.
+                Debug.WriteLine(ex.Message);
+                _connection.Connecting = false;
+                return;
+            }
             _connection.Writer = new DataWriter(_connection.Socket.OutputStream);
             // Announcing here, once the writer exists, lets the join frame go out after
             // connecting. The call in Connect sends nothing while Writer is still null.
@@ -74,7 +91,7 @@ namespace SocketApp.Services
         private async void OnSocketMessageReceived(DatagramSocket sender,
                                                    DatagramSocketMessageReceivedEventArgs args)
         {
-            if (_connection.Writer == null)
+            if (!_connection.Connecting)
                 ConnectToRemoteSocket(args.RemoteAddress, args.RemotePort);
 
             var reader = args.GetDataReader();
@@ -95,7 +112,6 @@ namespace SocketApp.Services
                     break;
 
                 case WireMessageType.PlayerJoin:
-                    if (PlayerJoined != null)
                     {
                         string hostName;
                         // A join frame with a malformed name is ignored and does not replace the
@@ -105,7 +121,8 @@ namespace SocketApp.Services
                         var player = new Player();
                         player.Name = hostName;
                         _connection.RemotePlayer = player;
-                        PlayerJoined(this, new PlayerJoinedEventArgs(player));
+                        if (PlayerJoined != null)
+                            PlayerJoined(this, new PlayerJoinedEventArgs(player));
                     }
                     break;
 
@@ -150,27 +167,26 @@ namespace SocketApp.Services
             {
                 if (_connection.Writer != null) _connection.Writer.Dispose();
                 if (_connection.Socket != null) _connection.Socket.Dispose();
-                // Clearing the reference means a later send without Listen or Connect fails on a
-                // null connection.
+                // Clearing the reference means a later send without Listen or Connect sends nothing.
                 _connection.LocalPlayer = null;
                 _connection.RemotePlayer = null;
                 _connection = null;
             }
         }
 
-        public void Disconnect()
+        public async void Disconnect()
         {
-            // The leave frame is only queued before the socket is disposed, so it may not be
-            // delivered.
-            SendPlayerLeaveMessage();
+            // The leave frame is stored before the socket is disposed.
+            await SendPlayerLeaveMessage();
             CloseConnection();
         }
 
         public async void Listen(Player me)
         {
+            CloseConnection();
             _connection = new PlayerConnection();
             _connection.LocalPlayer = me;
-            BindLocalSocket();
+            await BindLocalSocket();
         }
 
         private async void SendPlayerJoinMessage()
@@ -188,9 +204,9 @@ namespace SocketApp.Services
             }
         }
 
-        private async void SendPlayerLeaveMessage()
+        private async Task SendPlayerLeaveMessage()
         {
-            if (_connection.Writer != null)
+            if (_connection != null && _connection.Writer != null)
             {
                 _connection.Writer.WriteInt32((int)WireMessageType.PlayerLeave);
                 await _connection.Writer.StoreAsync();
@@ -199,7 +215,7 @@ namespace SocketApp.Services
 
         public async void SendChatMessage(ChatMessage message)
         {
-            if (_connection.Writer != null)
+            if (_connection != null && _connection.Writer != null)
             {
                 _connection.Writer.WriteInt32((int)WireMessageType.ChatMessage);
                 _connection.Writer.WriteInt32((int)_connection.Writer.MeasureString(message.Message));

@@ -202,12 +202,13 @@ namespace PhotoBrowser.ViewModel
 
         /// <summary>
         /// async void so it can back a RelayCommand; the tile is built from the current Category as
-        /// is.
+        /// is, and there is none to pin when the category is gone or already pinned.
         /// </summary>
         public async void PinCategory()
         {
             SecondaryTile tile = CategoryPinningService.Current.BuildCategoryPinTile(this.Category);
-            await tile.RequestCreateAsync();
+            if (tile != null)
+                await tile.RequestCreateAsync();
         }
 
         public bool CanPinCategory()

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Web;
 using System.Net.Http;
@@ -12,35 +13,47 @@ namespace Site.Controllers
     {
         public IEnumerable<InstantMessage> Get()
         {
-            return _data;
+            // Every request thread shares _data, so each action reads or changes it under its lock.
+            lock (_data)
+                return _data.ToList();
         }
         public InstantMessage Get(int id)
         {
-            return _data.Where(m => m.Id == id).FirstOrDefault();
+            lock (_data)
+                return _data.Where(m => m.Id == id).FirstOrDefault();
         }
         public void Post(InstantMessage value)
         {
-            if (_data.Where(im => im.Id == value.Id).FirstOrDefault() == null)
+            lock (_data)
             {
-                _data.Add(value);
+                if (_data.Where(im => im.Id == value.Id).FirstOrDefault() == null)
+                {
+                    _data.Add(value);
+                }
             }
         }
         public void Put(int id, InstantMessage value)
         {
-            InstantMessage m = _data.Where(im => im.Id == id).FirstOrDefault();
-            if (m != null)
+            lock (_data)
             {
-                m.Text = value.Text;
-                m.Timestamp = value.Timestamp;
-                m.To = value.To;
-                m.From = value.From;
+                InstantMessage m = _data.Where(im => im.Id == id).FirstOrDefault();
+                if (m != null)
+                {
+                    m.Text = value.Text;
+                    m.Timestamp = value.Timestamp;
+                    m.To = value.To;
+                    m.From = value.From;
+                }
             }
         }
         public void Delete(int id)
         {
-            InstantMessage m = _data.Where(im => im.Id == id).FirstOrDefault();
-            if (m != null)
-                _data.Remove(m);
+            lock (_data)
+            {
+                InstantMessage m = _data.Where(im => im.Id == id).FirstOrDefault();
+                if (m != null)
+                    _data.Remove(m);
+            }
         }
         static List<InstantMessage> _data = new List<InstantMessage>()
         {
@@ -48,28 +61,28 @@ namespace Site.Controllers
                 From = "Pilot", 
                 To = "CapAvatar",
                 Text = "A message from the Gamilon ship, sir:",
-                Timestamp = DateTime.Parse("6/1/2012 2:57pm"),
+                Timestamp = DateTime.Parse("6/1/2012 2:57pm", CultureInfo.InvariantCulture),
                 Id = 1
             },
             new InstantMessage() { 
                 From = "Pilot", 
                 To = "CapAvatar",
                 Text = "'Earth fleet, we advise you to surrender now'",
-                Timestamp = DateTime.Parse("6/1/2012 2:58pm"),
+                Timestamp = DateTime.Parse("6/1/2012 2:58pm", CultureInfo.InvariantCulture),
                 Id = 2
             },
             new InstantMessage() { 
                 From = "Pilot", 
                 To = "CapAvatar",
                 Text = "What shall I tell them?",
-                Timestamp = DateTime.Parse("6/1/2012 2:59pm"),
+                Timestamp = DateTime.Parse("6/1/2012 2:59pm", CultureInfo.InvariantCulture),
                 Id = 3
             },
             new InstantMessage() { 
                 From = "CapAvatar", 
                 To = "Pilot",
                 Text = "Tell them they're idiots!",
-                Timestamp = DateTime.Parse("6/1/2012 3:00pm"),
+                Timestamp = DateTime.Parse("6/1/2012 3:00pm", CultureInfo.InvariantCulture),
                 Id = 4
             },
         };
