@@ -55,7 +55,6 @@ namespace SocketApp.Services
         {
             var hostName = new HostName(remoteHostName);
             var connection = new PlayerConnection();
-            connection = new PlayerConnection();
             connection.Socket = new StreamSocket();
             connection.LocalPlayer = me;
             connection.RemotePlayer = null;
