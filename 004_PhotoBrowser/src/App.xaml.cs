@@ -46,8 +46,8 @@ namespace PhotoBrowser
                 // its current content is kept and just reactivated. The tile id and arguments are
                 // passed on so the page opened after the splash can depend on which tile launched
                 // the app.
-                var rootFrame = new ExtendedSplash(args.SplashScreen, args.TileId, args.Arguments);
-                Window.Current.Content = rootFrame;
+                var extendedSplash = new ExtendedSplash(args.SplashScreen, args.TileId, args.Arguments);
+                Window.Current.Content = extendedSplash;
             }
             Window.Current.Activate();
             // Captures the UI thread's dispatcher for MVVM Light's DispatcherHelper. This runs on

@@ -113,13 +113,13 @@ namespace SocketApp.Services
 
                 case WireMessageType.PlayerJoin:
                     {
-                        string hostName;
+                        string playerName;
                         // A join frame with a malformed name is ignored and does not replace the
                         // remote player.
-                        if (!TryReadLengthPrefixedString(reader, out hostName))
+                        if (!TryReadLengthPrefixedString(reader, out playerName))
                             break;
                         var player = new Player();
-                        player.Name = hostName;
+                        player.Name = playerName;
                         _connection.RemotePlayer = player;
                         if (PlayerJoined != null)
                             PlayerJoined(this, new PlayerJoinedEventArgs(player));
