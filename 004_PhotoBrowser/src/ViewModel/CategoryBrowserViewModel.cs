@@ -83,13 +83,8 @@ namespace PhotoBrowser.ViewModel
 
                 try
                 {
-                    var props = args.Request.Data.Properties;
-                    var imgRef = await ImageService.Current.GetThumbnailStreamFromPhotoAsync(this.SelectedPhoto);
-                    props.Thumbnail = imgRef;
-
-                    var dp = args.Request.Data;
-                    imgRef = await ImageService.Current.GetFileStreamFromPhotoAsync(this.SelectedPhoto);
-                    dp.SetBitmap(imgRef);
+                    args.Request.Data.Properties.Thumbnail = await ImageService.Current.GetThumbnailStreamFromPhotoAsync(this.SelectedPhoto);
+                    args.Request.Data.SetBitmap(await ImageService.Current.GetFileStreamFromPhotoAsync(this.SelectedPhoto));
                 }
                 catch (Exception ex)
                 {

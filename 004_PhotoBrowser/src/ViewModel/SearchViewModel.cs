@@ -41,8 +41,7 @@ namespace PhotoBrowser.ViewModel
                 string query = this.QueryText.ToLower();
                 // The query is lazy: it is evaluated when the view enumerates it, against the list
                 // fetched here.
-                var filteredResults = photos.Cast<Photo>().Where(p => p.DisplayName.ToLower().Contains(query) || p.Category.ToLower().Contains(query));
-                this.SearchResults = filteredResults;
+                this.SearchResults = photos.Where(p => p.DisplayName.ToLower().Contains(query) || p.Category.ToLower().Contains(query));
             }
         }
 
