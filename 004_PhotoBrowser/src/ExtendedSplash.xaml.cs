@@ -49,7 +49,7 @@ namespace PhotoBrowser
                 ProgressContainer.Margin = new Thickness(0, splashScreen.ImageLocation.Top + splashScreen.ImageLocation.Height, 0, 0);
             }
             // Prepare the frame that will be used to navigate to the main application
-            // once the user dismisss the splash screen
+            // once the user dismisses the splash screen
             rootFrame = new Frame();
             System.Diagnostics.Debug.WriteLine("Construction Thread ID: " + System.Environment.CurrentManagedThreadId);
         }

@@ -5,7 +5,7 @@ using SocketApp.Model;
 namespace SocketApp.Services
 {
     /// <summary>
-    /// Possibles type of messages that are sent over the wire.
+    /// Possible types of messages that are sent over the wire.
     /// </summary>
     public enum WireMessageType
     {
@@ -18,7 +18,7 @@ namespace SocketApp.Services
         /// </summary>
         PlayerJoin,
         /// <summary>
-        /// Remves the player.
+        /// Removes the player.
         /// </summary>
         PlayerLeave
     }
